@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Windows;
+using OfficeOpenXml;
 
 namespace ReportGetterApp
 {
@@ -44,7 +45,7 @@ namespace ReportGetterApp
             }
         }
 
-        public static void AddRow(SheetWriter sheet, Z_Info data, int row, bool showMsg, Log log)
+        public static void AddRow(ExcelWorksheet sheet, Z_Info data, int row, bool showMsg, Log log)
         {
             // Must run before the layout writer so that an unlicensed row is written with the
             // defaults, not the real amounts.
@@ -53,7 +54,7 @@ namespace ReportGetterApp
             // Separate ifs with no else: a format outside 1–3 writes no row and raises no error.
             if (format == 1)
             {
-                ExcelBuilder.AddRow(sheet, data, row);
+                MSportExcelBuilder.AddRow(sheet, data, row);
             }
             if (format == 2)
             {
@@ -65,13 +66,13 @@ namespace ReportGetterApp
             }
         }
 
-        public static void AddHeader(SheetWriter sheet)
+        public static void AddHeader(ExcelWorksheet sheet)
         {
             var format = Config.GetFileFormat();
             // Must read the same setting as AddRow so the header matches the row layout.
             if (format == 1)
             {
-                ExcelBuilder.AddHeader(sheet);
+                MSportExcelBuilder.AddHeader(sheet);
             }
             if (format == 2)
             {

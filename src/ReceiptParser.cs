@@ -172,6 +172,14 @@ namespace ReportGetterApp
                 }
         } }
         /// <summary>
+        /// The serial number: the text between "ЗН " and " ФН " in the "ЗН КП" row.
+        /// </summary>
+        public string SN { get {
+                var row = Receipt.Where(s => s.StartsWith("ЗН КП")).FirstOrDefault() ?? "";
+                int end = row.IndexOf(" ФН ");
+                return end < 3 ? "" : row.Substring(3, end - 3);
+        } }
+        /// <summary>
         /// Empty or unparseable text becomes zero, so a missing row and a real zero look the same.
         /// </summary>
         private int ToInt(string value)

@@ -35,6 +35,7 @@ namespace ReportGetterApp.SettingsTab
             DeleteItemCommand = new RelayCommand(s => DeleteItemMethod());
             SaveCommand = new RelayCommand(s => SaveMethod());
             SelectDirectoryCommand = new RelayCommand(s => SelectDirectoryMethod());
+            SelectClientSecretCommand = new RelayCommand(s => SelectClientSecretMethod());
             general = new GeneralSettings()
             {
                 Directory = Config.GetDirectory(),
@@ -46,7 +47,8 @@ namespace ReportGetterApp.SettingsTab
                 PasswordSender = Config.GetPass(),
                 FileFormat = Config.GetFileFormat(),
                 GoogleLogin = Config.GetGoogleLogin(),
-                FileType = Config.GetFileType()
+                FileType = Config.GetFileType(),
+                ShowMessage = Config.GetShowMessage()
             };
             RRO_s = Config.GetRROs();
             StartTime = general.TimeToStart.ToString();
@@ -180,6 +182,15 @@ namespace ReportGetterApp.SettingsTab
                 {
                     Directory = dialog.SelectedPath;
                 }
+            }
+        }
+
+        private void SelectClientSecretMethod()
+        {
+            OpenFileDialog dialog = new OpenFileDialog() { Filter = "JSON|*.json" };
+            if (dialog.ShowDialog() == true)
+            {
+                GoogleDrive.SetClientSecret(dialog.FileName);
             }
         }
 
