@@ -92,8 +92,11 @@ namespace ReportGetterApp
 
         public static void UpdateConfigRROs(List<RRO_Info> rros)
         {
-            document.Root.Element("RROs").ReplaceWith(RROsElement(rros));
-            Save(document);
+            lock (sync)
+            {
+                document.Root.Element("RROs").ReplaceWith(RROsElement(rros));
+                Save(document);
+            }
         }
 
         private static XElement RROsElement(List<RRO_Info> rros)
