@@ -93,10 +93,8 @@ namespace ReportGetterApp
             }
             using (var r = sheet.Cells[row, 12])
             {
-                // Adds up columns N, O and P of this row. P (column 16) is always written as an
-                // empty string below, so only N and O add to the total. In Excel arithmetic an
-                // empty-text operand may give a #VALUE! result rather than zero.
-                r.Formula = $"N{row}+O{row}+P{row}";
+                // Adds up the cash, card and credit returns in columns M, N and O of this row.
+                r.Formula = $"M{row}+N{row}+O{row}";
                 r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                 r.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
             }
@@ -120,9 +118,9 @@ namespace ReportGetterApp
             }
             using (var r = sheet.Cells[row, 16])
             {
-                // Column 16 sits under the "Примечание" title and is left empty for manual notes.
-                // The formula in column 12 still refers to it.
-                r.Value = "";
+                // Column 16 sits under the "Примечание" title and is left without a value for manual
+                // notes, so the formula in column 19 reads it as zero.
+                r.Value = null;
                 r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                 r.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
             }
@@ -144,8 +142,7 @@ namespace ReportGetterApp
             }
             using (var r = sheet.Cells[row, 19])
             {
-                // Check column that combines J, O, P and G of this row. Like column 12, it reads
-                // the empty column P.
+                // Check column that combines J, O, P and G of this row. P is the note column 16.
                 r.Formula = $"J{row}-O{row}-P{row}+G{row}";
                 r.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                 r.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -410,7 +407,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
-                    // Title of column 12, which AddRow fills with the sum N+O+P.
+                    // Title of column 12, which AddRow fills with the sum M+N+O.
                     cell.Value = "Возвраты";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -532,6 +529,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "К-во\r\nпродажных\r\nчеков";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -545,6 +543,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "К-во\r\nпродаж";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -571,6 +570,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "Скидка\r\nот продаж";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -597,6 +597,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "К-во\r\nвозвратных\r\nчеков";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -610,6 +611,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "К-во\r\nартикулов\r\nпо возвратам";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -624,6 +626,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "Аннулировано\r\n(возвратов)";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -637,6 +640,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "Скидка\r\nпо возвратам";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -651,6 +655,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "Налог\r\nпо возвратам";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;
@@ -665,6 +670,7 @@ namespace ReportGetterApp
             {
                 using (var cell = sheet.Cells[r, c])
                 {
+                    cell.Style.WrapText = true;
                     cell.Value = "Наличка в\r\nсейфе\r\nна конец\r\nраб. дня";
                     cell.Style.HorizontalAlignment = ExcelHorizontalAlignment.Center;
                     cell.Style.VerticalAlignment = ExcelVerticalAlignment.Center;

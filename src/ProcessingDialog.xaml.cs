@@ -27,6 +27,7 @@ namespace ReportGetterApp
             InitializeComponent();
             tm.Interval = 2000;
             tm.Elapsed += Tm_Elapsed;
+            Closed += (s, e) => tm.Dispose();
             this.shops = shops;
             tm.Start();
         }

@@ -37,6 +37,9 @@ namespace ReportGetterApp.Tests
 
             Assert.Equal(("12.03.2020", "12", "500.00", "3000123456"), (sheet.Cells[2, 1].Value, sheet.Cells[2, 2].Value, sheet.Cells[2, 3].Value, sheet.Cells[2, 31].Value));
             Assert.Equal("I2+C2-G2-C3-N2", sheet.Cells[2, 4].Formula);
+
+            sheet.Calculate();
+            Assert.Equal((50d, 1234.5d), (sheet.Cells[2, 12].Value, sheet.Cells[2, 19].Value));
         }
 
         [Fact]
