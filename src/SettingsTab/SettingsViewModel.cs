@@ -247,21 +247,21 @@ namespace ReportGetterApp.SettingsTab
         }
 
         /// <summary>
-        /// s1 holds the filtered text for display. TimeToStart changes only when that text parses,
-        /// so a partial entry keeps the last valid TimeSpan.
+        /// startTime holds the filtered text for display. TimeToStart changes only when that text
+        /// parses, so a partial entry keeps the last valid TimeSpan.
         /// </summary>
-        string s1 = "";
+        string startTime = "";
         public string StartTime
         {
-            get => s1;
+            get => startTime;
             set
             {
-                s1 = Filter.FilterTime(value);
+                startTime = Filter.FilterTime(value);
                 try
                 {
                     // Parse failure is swallowed on purpose, because intermediate keystrokes are
                     // often not a valid time.
-                    general.TimeToStart = TimeSpan.Parse(s1);
+                    general.TimeToStart = TimeSpan.Parse(startTime);
                 }
                 catch
                 {
@@ -271,16 +271,16 @@ namespace ReportGetterApp.SettingsTab
             }
         }
 
-        string s2 = "";
+        string stopTime = "";
         public string StopTime
         {
-            get => s2;
+            get => stopTime;
             set
             {
-                s2 = Filter.FilterTime(value);
+                stopTime = Filter.FilterTime(value);
                 try
                 {
-                    general.TimeToStop = TimeSpan.Parse(s2);
+                    general.TimeToStop = TimeSpan.Parse(stopTime);
                 }
                 catch
                 {
