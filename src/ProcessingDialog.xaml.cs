@@ -20,23 +20,23 @@ namespace ReportGetterApp
         /// list closes it on the first tick.
         /// </summary>
         private List<ShopController> shops;
-        private System.Timers.Timer tm = new System.Timers.Timer();
+        private System.Timers.Timer timer = new System.Timers.Timer();
 
         public ProcessingDialog(List<ShopController> shops)
         {
             InitializeComponent();
-            tm.Interval = 2000;
-            tm.Elapsed += Tm_Elapsed;
-            Closed += (s, e) => tm.Dispose();
+            timer.Interval = 2000;
+            timer.Elapsed += Timer_Elapsed;
+            Closed += (s, e) => timer.Dispose();
             this.shops = shops;
-            tm.Start();
+            timer.Start();
         }
 
         /// <summary>
         /// Runs on a thread-pool thread every 2 seconds, so closing the window must go through the
         /// dispatcher.
         /// </summary>
-        private void Tm_Elapsed(object sender, ElapsedEventArgs e)
+        private void Timer_Elapsed(object sender, ElapsedEventArgs e)
         {
             if (shops.Where(s => s.Completed == false).Count() == 0)
             {
